@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -17,6 +18,9 @@ public static class Editor
 {
     private const string TestVariable = "NTEDITOR_TEST";
     private const BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic;
+
+    /// <summary>The captions of the message boxes shown so far, in the child process.</summary>
+    public static readonly List<string> Messages = [];
 
     /// <summary>
     /// In the test host, runs the calling test again in a child process with args as its command
@@ -47,6 +51,18 @@ public static class Editor
             Assert.True(child.ExitCode == 0, output.Result);
             return;
         }
+        // A message box waits for a person: this one answers each at once, as its close button
+        // does (Cancel, or OK), and keeps its caption.
+        using Timer answer = new() { Interval = 50 };
+        answer.Tick += (s, e) =>
+        {
+            foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+            {
+                Messages.Add(box.Text);
+                box.Close();
+            }
+        };
+        answer.Start();
         using NTEditor.NTEditor editor = new();
         editor.Show();
         Application.DoEvents();
@@ -78,7 +94,7 @@ public static class Editor
     public static object Call(this Form form, string name, params object[] args) =>
         form.GetType().GetMethod(name, Members, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(form, args);
 
-    public static void Click(this Form form, string item)
+    public static void Press(this Form form, string item)
     {
         form.Get<ToolStripItem>(item).PerformClick();
         Application.DoEvents();
@@ -91,5 +107,15 @@ public static class Editor
         form.Call("OnKeyDown", e);
         Application.DoEvents();
         return e.Handled;
+    }
+
+    /// <summary>A key pressed in the text box, as the menus' shortcuts get it; true when one took it.</summary>
+    public static bool Shortcut(this Form form, Keys keys)
+    {
+        Control input = form.Get<Control>("Input");
+        object[] args = [new Message { HWnd = input.Handle }, keys];
+        bool taken = (bool)typeof(Control).GetMethod("ProcessCmdKey", Members).Invoke(input, args);
+        Application.DoEvents();
+        return taken;
     }
 }

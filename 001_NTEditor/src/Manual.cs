@@ -31,10 +31,10 @@ public class Manual : System.Windows.Forms.Form
     try
     {
       // This check and the Uri below build the path the same way, so change them together.
-      if (!System.IO.File.Exists($@"{System.Windows.Forms.Application.StartupPath}{ManualFile}"))
+      if (!System.IO.File.Exists(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, ManualFile)))
       {
         System.Windows.Forms.MessageBox.Show(
-          $@"{System.Windows.Forms.Application.StartupPath}{ManualFile} was not found in the program directory.",
+          $@"{System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, ManualFile)} was not found in the program directory.",
           "Manual File Missing",
           System.Windows.Forms.MessageBoxButtons.OK,
           System.Windows.Forms.MessageBoxIcon.Warning,
@@ -44,8 +44,8 @@ public class Manual : System.Windows.Forms.Form
       }
 
       Icon = Properties.Resources.nt_editor_ico;
-      // The file:\\ prefix turns the local path into a URI the WebBrowser control can navigate to.
-      string FilePath = $@"file:\\{System.Windows.Forms.Application.StartupPath}{ManualFile}";
+      // The full local path makes a file URI the WebBrowser control can navigate to.
+      string FilePath = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, ManualFile);
       ManualBox.Url = new System.Uri(FilePath);
     }
     catch (System.Exception exception)
