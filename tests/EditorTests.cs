@@ -48,4 +48,38 @@ public class EditorTests
             Assert.Equal(["Manual File Missing"], Editor.Messages);
         });
     }
+
+    [Fact]
+    public void OpenWithNightRunsNight2OnATempFileAndDeletesIt()
+    {
+        Editor.Run(editor =>
+        {
+            editor.Get<RichTextBox>("Input").Text = ":red:hello:reset:";
+            string[] before = Directory.GetFiles(Path.GetTempPath(), "tmp*.tmp");
+
+            Assert.True(editor.Key(Keys.F5));
+
+            // night2's output is no terminal here, so it ends at once, and the editor deletes the file.
+            string file = Assert.Single(Directory.GetFiles(Path.GetTempPath(), "tmp*.tmp").Except(before));
+            Assert.Equal(":red:hello:reset:", File.ReadAllText(file));
+            for (int waited = 0; File.Exists(file) && waited < 20000; waited += 50)
+            {
+                System.Threading.Thread.Sleep(50);
+            }
+            Assert.False(File.Exists(file));
+            Assert.Empty(Editor.Messages);
+
+            string night2 = Path.Combine(Application.StartupPath, "night2.exe");
+            File.Move(night2, night2 + ".away");
+            try
+            {
+                editor.Key(Keys.F5);
+            }
+            finally
+            {
+                File.Move(night2 + ".away", night2);
+            }
+            Assert.Equal(["night2.exe File Missing"], Editor.Messages);
+        });
+    }
 }

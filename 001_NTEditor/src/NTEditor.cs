@@ -1065,7 +1065,7 @@ namespace NTEditor
         private void OpenWithNightButton_Click(object sender, EventArgs e)
         {
             // Do not allow the Night interpreter to be opened if night2.exe cannot be found.
-            if (!File.Exists(Application.StartupPath + "\\night2.exe"))
+            if (!File.Exists(Path.Combine(Application.StartupPath, "night2.exe")))
             {
                 MessageBox.Show("Required file 'night2.exe' was not found in the program directory.", "night2.exe File Missing", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
@@ -1087,7 +1087,7 @@ namespace NTEditor
                 // file would never be deleted.
                 p.EnableRaisingEvents = true;
                 p.StartInfo.UseShellExecute = true;
-                p.StartInfo.FileName = Application.StartupPath + "\\night2.exe";
+                p.StartInfo.FileName = Path.Combine(Application.StartupPath, "night2.exe");
                 // The path is quoted so a temp folder containing spaces reaches night2 as one
                 // argument.
                 p.StartInfo.Arguments = "\"" + tmp_file + "\"";
