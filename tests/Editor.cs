@@ -33,8 +33,8 @@ public static class Editor
         {
             MethodBase test = new StackFrame(1).GetMethod();
             string exe = typeof(Editor).Assembly.Location;
-            ProcessStartInfo info = new(Type.GetType("Mono.Runtime") is null ? exe : "mono",
-                string.Join(" ", (Type.GetType("Mono.Runtime") is null ? args : args.Prepend(exe)).Select(a => "\"" + a + "\"")))
+            ProcessStartInfo info = new(System.Type.GetType("Mono.Runtime") is null ? exe : "mono",
+                string.Join(" ", (System.Type.GetType("Mono.Runtime") is null ? args : args.Prepend(exe)).Select(a => "\"" + a + "\"")))
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
@@ -117,5 +117,16 @@ public static class Editor
         bool taken = (bool)typeof(Control).GetMethod("ProcessCmdKey", Members).Invoke(input, args);
         Application.DoEvents();
         return taken;
+    }
+
+    /// <summary>Types text at the caret of the text box, one change a character.</summary>
+    public static void Type(this Form form, string text)
+    {
+        RichTextBox input = form.Get<RichTextBox>("Input");
+        foreach (char c in text)
+        {
+            input.SelectedText = c.ToString();
+            Application.DoEvents();
+        }
     }
 }

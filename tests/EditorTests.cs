@@ -82,4 +82,31 @@ public class EditorTests
             Assert.Equal(["night2.exe File Missing"], Editor.Messages);
         });
     }
+
+    [Fact]
+    public void UndoRestoresTheTextBeforeEachChangeAndRedoBringsItBack()
+    {
+        Editor.Run(editor =>
+        {
+            RichTextBox input = editor.Get<RichTextBox>("Input");
+            editor.Type("ab");
+            editor.Press("BoldButton");
+
+            Assert.True(editor.Shortcut(Keys.Control | Keys.Z));
+            Assert.Equal("ab", input.Text);
+            editor.Press("undoToolStripMenuItem");
+            Assert.Equal("a", input.Text);
+            editor.Press("undoToolStripButton");
+            Assert.Equal("", input.Text);
+            Assert.True(editor.Shortcut(Keys.Control | Keys.Y));
+            Assert.Equal("a", input.Text);
+            editor.Press("RedoContextMenuItem");
+            Assert.Equal("ab", input.Text);
+            editor.Press("UndoContextMenuItem");
+            Assert.Equal("a", input.Text);
+            editor.Press("undoToolStripMenuItem");
+            editor.Press("undoToolStripMenuItem");
+            Assert.Equal("", input.Text);
+        });
+    }
 }

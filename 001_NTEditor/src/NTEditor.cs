@@ -159,11 +159,9 @@ namespace NTEditor
                 if (UndoStack.Peek().Text == Input.Text)
                 {
                     // Input_TextChanged pushes the text as it is after each change, so right after
-                    // an edit the top entry equals the current text. The first Undo press then
-                    // only drops that entry and shows no change; the next press restores the
-                    // earlier state.
+                    // an edit the top entry equals the current text. That entry is dropped, and the
+                    // earlier state below it is restored.
                     UndoStack.Pop();
-                    return;
                 }
 
                 // If no items are available to be undone, then clear the undo flag and exit.
