@@ -17,52 +17,72 @@ namespace Tests;
 public static class Editor
 {
     private const string TestVariable = "NTEDITOR_TEST";
+    private const string RunVariable = "NTEDITOR_RUN";
     private const BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic;
+    private static readonly Dictionary<MethodBase, int> Runs = [];
 
-    /// <summary>The captions of the message boxes shown so far, in the child process.</summary>
-    public static readonly List<string> Messages = [];
+    /// <summary>True in the child process, where the editor runs.</summary>
+    public static bool InChild => Environment.GetEnvironmentVariable(TestVariable) is not null;
+
+    /// <summary>The captions of the modal windows (message boxes, About) shown so far.</summary>
+    public static readonly List<string> Dialogs = [];
+
+    /// <summary>Sees each modal window before it is closed, and may set its DialogResult.</summary>
+    public static Action<Form> Answer;
 
     /// <summary>
     /// In the test host, runs the calling test again in a child process with args as its command
-    /// line; in that child, shows the editor as the program does and hands it to body.
+    /// line; in that child, shows the editor as the program does and hands it to body. A test may
+    /// call this more than once: each call is a child of its own.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static void Run(Action<NTEditor.NTEditor> body, params string[] args)
     {
-        if (Environment.GetEnvironmentVariable(TestVariable) is null)
+        MethodBase test = new StackFrame(1).GetMethod();
+        Runs.TryGetValue(test, out int run);
+        Runs[test] = run + 1;
+        if (!InChild)
         {
-            MethodBase test = new StackFrame(1).GetMethod();
             string exe = typeof(Editor).Assembly.Location;
-            ProcessStartInfo info = new(System.Type.GetType("Mono.Runtime") is null ? exe : "mono",
-                string.Join(" ", (System.Type.GetType("Mono.Runtime") is null ? args : args.Prepend(exe)).Select(a => "\"" + a + "\"")))
+            bool mono = System.Type.GetType("Mono.Runtime") is not null;
+            ProcessStartInfo info = new(mono ? "mono" : exe,
+                string.Join(" ", (mono ? args.Prepend(exe) : args).Select(a => "\"" + a + "\"")))
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
-                RedirectStandardInput = true,
             };
             info.EnvironmentVariables[TestVariable] = test.DeclaringType.FullName + "." + test.Name;
+            info.EnvironmentVariables[RunVariable] = run.ToString();
             using Process child = Process.Start(info);
             var output = child.StandardOutput.ReadToEndAsync();
             if (!child.WaitForExit(60000))
             {
                 child.Kill();
-                Assert.Fail("The editor did not end (a message box or dialog?)\n" + output.Result);
+                Assert.Fail("The editor did not end (a dialog?)\n" + output.Result);
             }
             Assert.True(child.ExitCode == 0, output.Result);
             return;
         }
-        // A message box waits for a person: this one answers each at once, as its close button
-        // does (Cancel, or OK), and keeps its caption.
-        using Timer answer = new() { Interval = 50 };
-        answer.Tick += (s, e) =>
+        if (run.ToString() != Environment.GetEnvironmentVariable(RunVariable))
         {
-            foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+            return;
+        }
+        // A modal window waits for a person: this timer answers each at once, by default as its
+        // close button does (Cancel, or OK).
+        using Timer closer = new() { Interval = 50 };
+        closer.Tick += (s, e) =>
+        {
+            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
             {
-                Messages.Add(box.Text);
-                box.Close();
+                Dialogs.Add(dialog.Text);
+                Answer?.Invoke(dialog);
+                if (dialog.DialogResult == DialogResult.None)
+                {
+                    dialog.Close();
+                }
             }
         };
-        answer.Start();
+        closer.Start();
         using NTEditor.NTEditor editor = new();
         editor.Show();
         Application.DoEvents();
@@ -90,10 +110,11 @@ public static class Editor
     /// <summary>A private field of the editor, such as a control.</summary>
     public static T Get<T>(this Form form, string name) => (T)form.GetType().GetField(name, Members).GetValue(form);
 
-    /// <summary>Calls a private method of the editor.</summary>
-    public static object Call(this Form form, string name, params object[] args) =>
-        form.GetType().GetMethod(name, Members, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(form, args);
+    /// <summary>Calls a private or protected method of a control.</summary>
+    public static object Call(this Control control, string name, params object[] args) =>
+        control.GetType().GetMethod(name, Members, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(control, args);
 
+    /// <summary>Clicks a menu item or toolbar button of the editor.</summary>
     public static void Press(this Form form, string item)
     {
         form.Get<ToolStripItem>(item).PerformClick();
@@ -127,6 +148,33 @@ public static class Editor
         {
             input.SelectedText = c.ToString();
             Application.DoEvents();
+        }
+    }
+}
+
+/// <summary>Files for the tests, at paths that the test host and its child both compute.</summary>
+public static class TestFiles
+{
+    public static string Path(string name) => System.IO.Path.Combine(System.IO.Path.GetTempPath(), "nteditor-tests-" + name);
+
+    public static string Write(string name, string text)
+    {
+        File.WriteAllText(Path(name), text);
+        return Path(name);
+    }
+
+    /// <summary>Makes a file read-only, or writable again; Mono lets root write all but an immutable one.</summary>
+    public static void ReadOnly(string file, bool readOnly)
+    {
+        bool root = Environment.UserName == "root";
+        if (root && !readOnly)
+        {
+            Process.Start("chattr", "-i " + file).WaitForExit();
+        }
+        File.SetAttributes(file, readOnly ? FileAttributes.ReadOnly : FileAttributes.Normal);
+        if (root && readOnly)
+        {
+            Process.Start("chattr", "+i " + file).WaitForExit();
         }
     }
 }

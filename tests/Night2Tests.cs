@@ -62,17 +62,10 @@ public class Night2Tests
         return (text, until is null ? night2.ExitCode : 0);
     }
 
-    private static string TempFile(string name, string text)
-    {
-        string path = Path.Combine(Path.GetTempPath(), "night2-tests-" + name);
-        File.WriteAllText(path, text);
-        return path;
-    }
-
     [Fact]
     public void FileIsInterpretedSkippingBlankAndCommentLines()
     {
-        string file = TempFile("file.nt", "# a comment\n\n:red:Hello:reset:\n:bold:Bye\n");
+        string file = TestFiles.Write("file.nt", "# a comment\n\n:red:Hello:reset:\n:bold:Bye\n");
 
         var (output, _) = Run($"'{file}'", until: $"{Esc}[1mBye");
 
@@ -130,7 +123,7 @@ public class Night2Tests
     [Fact]
     public void RemoveAnsiAndRemoveNightStripTheirCodesFromFiles()
     {
-        string file = TempFile("strip.txt", $"{Esc}[31mred{Esc}[0m :bold:bold:box:");
+        string file = TestFiles.Write("strip.txt", $"{Esc}[31mred{Esc}[0m :bold:bold:box:");
 
         Assert.Equal("red :bold:bold:box:\n", Run($"-a '{file}'", until: ":box:\n").Output);
         Assert.Equal($"{Esc}[31mred{Esc}[0m bold\n", Run($"--remove-night '{file}'", until: "bold\n").Output);
