@@ -177,4 +177,18 @@ public static class TestFiles
             Process.Start("chattr", "+i " + file).WaitForExit();
         }
     }
+
+    /// <summary>Runs action while file is moved out of its folder.</summary>
+    public static void Without(string file, Action action)
+    {
+        File.Move(file, file + ".away");
+        try
+        {
+            action();
+        }
+        finally
+        {
+            File.Move(file + ".away", file);
+        }
+    }
 }

@@ -40,15 +40,7 @@ public class EditorTests
             // Uri that did not parse, would have shown a message.
             Assert.Empty(Editor.Dialogs);
 
-            File.Move(file, file + ".away");
-            try
-            {
-                editor.Press("manualToolStripMenuItem");
-            }
-            finally
-            {
-                File.Move(file + ".away", file);
-            }
+            TestFiles.Without(file, () => editor.Press("manualToolStripMenuItem"));
             Assert.Equal(["Manual File Missing"], Editor.Dialogs);
         });
     }
@@ -73,16 +65,7 @@ public class EditorTests
             Assert.False(File.Exists(file));
             Assert.Empty(Editor.Dialogs);
 
-            string night2 = Path.Combine(Application.StartupPath, "night2.exe");
-            File.Move(night2, night2 + ".away");
-            try
-            {
-                editor.Key(Keys.F5);
-            }
-            finally
-            {
-                File.Move(night2 + ".away", night2);
-            }
+            TestFiles.Without(Path.Combine(Application.StartupPath, "night2.exe"), () => editor.Key(Keys.F5));
             Assert.Equal(["night2.exe File Missing"], Editor.Dialogs);
         });
     }
