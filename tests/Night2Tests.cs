@@ -127,6 +127,8 @@ public class Night2Tests
 
         Assert.Equal("red :bold:bold:box:\n", Run($"-a '{file}'", until: ":box:\n").Output);
         Assert.Equal($"{Esc}[31mred{Esc}[0m bold\n", Run($"--remove-night '{file}'", until: "bold\n").Output);
+        string second = TestFiles.Write("second.txt", "second :bold:file");
+        Assert.Equal($"{Esc}[31mred{Esc}[0m bold\nsecond file\n", Run($"-n '{file}' -n '{second}'", until: "second file\n").Output);
     }
 
     [Fact]

@@ -122,7 +122,7 @@ namespace Night2Win
                     int i = (removeANSI == true || removeNight == true) ? 1 : 0;
                     while (i < args.Length)
                     {
-                        if (args[i] == "-a" || args[0] == "-i" || args[i] == "--remove-ansi" || args[i] == "--remove-night")
+                        if (args[i] == "-a" || args[i] == "-n" || args[i] == "--remove-ansi" || args[i] == "--remove-night")
                         {
                             i++;
                             continue;
