@@ -30,11 +30,12 @@ public class Manual : System.Windows.Forms.Form
     // of escaping the Load handler.
     try
     {
-      // This check and the Uri below build the path the same way, so change them together.
-      if (!System.IO.File.Exists(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, ManualFile)))
+      // The check, the message and the Uri below all use this one full local path.
+      string FilePath = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, ManualFile);
+      if (!System.IO.File.Exists(FilePath))
       {
         System.Windows.Forms.MessageBox.Show(
-          $@"{System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, ManualFile)} was not found in the program directory.",
+          $@"{FilePath} was not found in the program directory.",
           "Manual File Missing",
           System.Windows.Forms.MessageBoxButtons.OK,
           System.Windows.Forms.MessageBoxIcon.Warning,
@@ -45,7 +46,6 @@ public class Manual : System.Windows.Forms.Form
 
       Icon = Properties.Resources.nt_editor_ico;
       // The full local path makes a file URI the WebBrowser control can navigate to.
-      string FilePath = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, ManualFile);
       ManualBox.Url = new System.Uri(FilePath);
     }
     catch (System.Exception exception)
