@@ -135,6 +135,15 @@ public class EditorTests
             Assert.Equal("Saved", editor.Get<ToolStripLabel>("SaveStateLabel").Text);
             Assert.Equal("old", File.ReadAllText(file));
         }, file);
+        Editor.Run(editor =>
+        {
+            editor.Type("x");
+            Editor.Answer = question => { if (question.Text == "Unsaved Changes") question.DialogResult = DialogResult.Yes; };
+
+            editor.Press("newToolStripMenuItem");
+            Assert.Equal(["Unsaved Changes", "Save File"], Editor.Dialogs);
+            Assert.Equal("x", editor.Get<RichTextBox>("Input").Text);
+        });
     }
 
     [Fact]
@@ -154,6 +163,18 @@ public class EditorTests
             editor.Get<ToolStripSplitButton>("saveToolStripButton").PerformButtonClick();
             Assert.Equal(3, File.ReadAllText(file).Length);
             Assert.Empty(Editor.Dialogs);
+
+            string other = TestFiles.Path("saved-as.nt");
+            File.Delete(other);
+            editor.Get<SaveFileDialog>("SaveFile").FileName = other;
+            Editor.Answer = dialog => dialog.AcceptButton.PerformClick();
+            Assert.True(editor.Shortcut(Keys.Control | Keys.Shift | Keys.S));
+            Assert.Equal("Saved as " + other, editor.Get<Label>("Status").Text);
+            editor.Type("d");
+            Assert.True(editor.Shortcut(Keys.Control | Keys.S));
+            Assert.Equal(["Save File"], Editor.Dialogs);
+            Assert.Equal(4, File.ReadAllText(other).Length);
+            Assert.Equal(3, File.ReadAllText(file).Length);
         }, file);
     }
 
@@ -444,9 +465,14 @@ public class EditorTests
             Assert.Equal(["Unsaved Changes"], Editor.Dialogs);
             Assert.True(editor.Visible);
 
+            Editor.Answer = question => { if (question.Text == "Unsaved Changes") question.DialogResult = DialogResult.Yes; };
+            editor.Close();
+            Assert.Equal(["Unsaved Changes", "Unsaved Changes", "Save File"], Editor.Dialogs);
+            Assert.True(editor.Visible);
+
             Editor.Answer = question => question.DialogResult = DialogResult.No;
             editor.Press("exitToolStripMenuItem");
-            Assert.Equal(2, Editor.Dialogs.Count);
+            Assert.Equal(4, Editor.Dialogs.Count);
             Assert.True(editor.IsDisposed);
         });
     }

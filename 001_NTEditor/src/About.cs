@@ -66,7 +66,7 @@ public class About : System.Windows.Forms.Form
 
   private void AuthorWebsiteLabel_LinkClicked(System.Object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
   {
-    System.Diagnostics.Process process       = new();
+    using System.Diagnostics.Process process  = new();
     // UseShellExecute must be true so the URL goes to the shell's default handler. With the .NET
     // default of false, Process.Start would try to run the URL as an executable and throw.
     System.Diagnostics.ProcessStartInfo info  = new()

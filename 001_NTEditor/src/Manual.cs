@@ -42,6 +42,7 @@ public class Manual : System.Windows.Forms.Form
           System.Windows.Forms.MessageBoxDefaultButton.Button1
         );
         Close();
+        return;
       }
 
       Icon = Properties.Resources.nt_editor_ico;

@@ -486,6 +486,12 @@ namespace NTEditor
             if (Response == DialogResult.Yes)
             {
                 Save();
+
+                // A cancelled or failed save leaves Modified set, and the text is kept.
+                if (Input.Modified)
+                {
+                    return;
+                }
             }
             else if (Response == DialogResult.Cancel)
             {
@@ -527,6 +533,12 @@ namespace NTEditor
             if (Response == DialogResult.Yes)
             {
                 Save();
+
+                // A cancelled or failed save leaves Modified set, and the text is kept.
+                if (Input.Modified)
+                {
+                    return;
+                }
             }
             else if (Response == DialogResult.Cancel)
             {
@@ -555,7 +567,7 @@ namespace NTEditor
 
                             Input.Text = Converter.GetString(Bytes);
                             Input.ReadOnly = true;
-                            Status.Text = "Opened read-only file " + State.CurrentFile + " (" + State.FileEncoding.WebName + ")";
+                            Status.Text = "Opened read-only file " + State.CurrentFile + " (" + Converter.WebName + ")";
                             Input.Modified = false;
                             SaveStateLabel.Text = "Saved";
                             Input.Select(0, 0);
@@ -630,7 +642,7 @@ namespace NTEditor
                         Input.Text = Converter.GetString(Bytes);
                         Input.Text = Input.Text.Replace("\n", "\r\n");
                         Input.ReadOnly = true;
-                        Status.Text = "Opened read-only file " + State.CurrentFile + " (" + State.FileEncoding.WebName + ")";
+                        Status.Text = "Opened read-only file " + State.CurrentFile + " (" + Converter.WebName + ")";
                         Input.Modified = false;
                         SaveStateLabel.Text = "Saved";
                         Input.Select(0, 0);
@@ -713,6 +725,8 @@ namespace NTEditor
                 if (SaveFile.ShowDialog() == DialogResult.OK)
                 {
                     File.WriteAllText(SaveFile.FileName, cRLFWindowsToolStripMenuItem.Checked == true ? Input.Text.Replace("\n", "\r\n") : Input.Text, State.FileEncoding);
+                    // Later saves go to the new file.
+                    State.CurrentFile = SaveFile.FileName;
                     Input.Modified = false;
                     SaveStateLabel.Text = "Saved";
                     Status.Text = "Saved as " + SaveFile.FileName;
@@ -1090,10 +1104,10 @@ namespace NTEditor
                 // argument.
                 p.StartInfo.Arguments = "\"" + tmp_file + "\"";
 
-                // When the night2 process ends, remove the temporary file.
-                p.Exited += (s, snd) => { File.Delete(tmp_file); };
+                // When the night2 process ends, remove the temporary file and release the process.
+                p.Exited += (s, snd) => { File.Delete(tmp_file); p.Dispose(); };
                 // Start returns at once and the editor does not wait. Exited runs on a thread-pool
-                // thread, and the only work done there is the file delete.
+                // thread, and the only work done there is the file delete and the dispose.
                 p.Start();
             }
             catch (Exception ex)
@@ -1405,6 +1419,9 @@ namespace NTEditor
             if (Response == DialogResult.Yes)
             {
                 Save();
+
+                // A cancelled or failed save leaves the changes unsaved, and the form open.
+                e.Cancel = Input.Modified || SaveStateLabel.Text == "Unsaved";
             }
             else if (Response == DialogResult.Cancel)
             {
