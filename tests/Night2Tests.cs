@@ -162,6 +162,7 @@ public class Night2Tests
         Assert.Equal(
             $"┌──────┐\n│ ab   │\n│ {Esc}[1mabcd │\n│ c    │\n└──────┘\n",
             Night2.Interpret(":box:ab:newline::bold:abcd:newline:c:.box:"));
+        Assert.Equal("┌────┐\n│ ab │\n│    │\n└────┘\n", Night2.Interpret(":box:ab:newline::.box:"));
     }
 
     [Fact]

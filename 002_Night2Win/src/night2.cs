@@ -262,6 +262,11 @@ namespace Night2Win
                     lines.Add(line);
                 }
             }
+            // ReadLine gives no row for the empty text after a final '\n', which Lines counts.
+            if (str.EndsWith("\n"))
+            {
+                lines.Add("");
+            }
             // The loops below index physlines from 0 to the '\n' count and rely on the reader
             // having produced that many rows.
             string[] physlines = lines.ToArray();
@@ -351,20 +356,22 @@ namespace Night2Win
                 Console.WriteLine("{0}: no such file or directory", file);
                 Environment.Exit(1);
             }
-            FileStream fs = new FileStream(file, FileMode.Open, FileAccess.Read);
-            StreamReader reader = new StreamReader(fs);
-            while (!reader.EndOfStream)
+            // The using blocks close both also when reading or interpreting throws.
+            using (FileStream fs = new FileStream(file, FileMode.Open, FileAccess.Read))
+            using (StreamReader reader = new StreamReader(fs))
             {
-                string line = reader.ReadLine();
-                // Blank lines and lines starting with '#' are treated as comments and not printed.
-                if (line.Length != 0 && line[0] != '#')
+                while (!reader.EndOfStream)
                 {
-                    Display(line);
+                    string line = reader.ReadLine();
+                    // Blank lines and lines starting with '#' are treated as comments and not printed.
+                    if (line.Length != 0 && line[0] != '#')
+                    {
+                        Display(line);
+                    }
                 }
+                reader.Close();
+                fs.Close();
             }
-            // Closed only on the normal path; an exception while reading leaves them open.
-            reader.Close();
-            fs.Close();
         }
     }
 }
