@@ -270,9 +270,8 @@ namespace Night2Win
             // The loops below index physlines from 0 to the '\n' count and rely on the reader
             // having produced that many rows.
             string[] physlines = lines.ToArray();
-            int charactersOnTheLine = Lines(str);
             int maxSize = 0; // Stores the width of the longest line of text, which determines the width of the box.
-            for (int i = 0; i < charactersOnTheLine; i++)
+            for (int i = 0; i < numLines; i++)
             {
                 if (StripNightTags(physlines[i]).Length > maxSize)
                 {
@@ -287,7 +286,7 @@ namespace Night2Win
             }
             boxText_mulitlines += BoxChar.Top_Right;
             boxText_mulitlines += NewLine;
-            for (int i = 0; i < charactersOnTheLine; i++)
+            for (int i = 0; i < numLines; i++)
             {
                 string tempLine = "";
                 tempLine += BoxChar.Vertical;
@@ -314,24 +313,23 @@ namespace Night2Win
         /// </summary>
         internal static string Interpret(string str)
         {
-            string whole = str;
-            whole = whole.Replace(":none:", " \b");
-            whole = whole.Replace(":newline:", NewLine.ToString());
-            if (whole.Contains(":box:"))
+            str = str.Replace(":none:", " \b");
+            str = str.Replace(":newline:", NewLine.ToString());
+            if (str.Contains(":box:"))
             {
-                return Box(whole);
+                return Box(str);
             }
             for (int i = 0; i < Tags.Length; i++)
             {
-                whole = whole.Replace(Tags[i], ANSI[i]);
+                str = str.Replace(Tags[i], ANSI[i]);
             }
             // Any ":center:" in the line centres the whole line, including text outside the centre
             // tags.
-            if (whole.Contains(":center:"))
+            if (str.Contains(":center:"))
             {
-                return Center(whole);
+                return Center(str);
             }
-            return whole;
+            return str;
         }
 
         /// <summary>
