@@ -399,7 +399,7 @@ namespace NTEditor
                 Input.SelectedText = "";
 
                 // Prepare a string to be added.
-                string WhitespaceAdjustedText = Code + SelectedText;
+                string WrappedText = Code + SelectedText;
 
                 // Examples with "Hi" selected: :red: gives ":red:Hi:reset:", :center: gives
                 // ":center:Hi:.center:", :box: gives ":box:Hi:.box:", and :newline: gives
@@ -409,22 +409,22 @@ namespace NTEditor
                     // The closing :reset: adds 7 characters. With "Hi" selected from index 4 and
                     // :red: chosen, the wrapped text is 5 + 2 + 7 = 14 characters long, so the
                     // caret lands at 18, just past the closing code.
-                    WhitespaceAdjustedText += NightCode.Reset;
+                    WrappedText += NightCode.Reset;
                 }
                 else if (Code == NightCode.BeginCenter)
                 {
-                    WhitespaceAdjustedText += NightCode.EndCenter;
+                    WrappedText += NightCode.EndCenter;
                 }
                 else if (Code == NightCode.BeginBox)
                 {
-                    WhitespaceAdjustedText += NightCode.EndBox;
+                    WrappedText += NightCode.EndBox;
                 }
 
                 // Add the inner text back along with the surrounding codes.
-                Input.Text = Input.Text.Insert(Input.SelectionStart, WhitespaceAdjustedText);
+                Input.Text = Input.Text.Insert(Input.SelectionStart, WrappedText);
 
                 // Move the text cursor forward.
-                 Input.Select(CursorPosition + WhitespaceAdjustedText.Length, 0);
+                Input.Select(CursorPosition + WrappedText.Length, 0);
             }
 
             // Inserted Text At Cursor
@@ -467,8 +467,7 @@ namespace NTEditor
         {
             // Button3 is Cancel, so pressing Enter keeps the document open. Yes means save first,
             // No means discard, and Cancel aborts the caller's action.
-            DialogResult Result = MessageBox.Show("Save " + Path.GetFileName(State.CurrentFile) + " before closing?", "Unsaved Changes", MessageBoxButtons.YesNoCancel, MessageBoxIcon.None, MessageBoxDefaultButton.Button3);
-            return Result;
+            return MessageBox.Show("Save " + Path.GetFileName(State.CurrentFile) + " before closing?", "Unsaved Changes", MessageBoxButtons.YesNoCancel, MessageBoxIcon.None, MessageBoxDefaultButton.Button3);
         }
 
 
@@ -1105,7 +1104,7 @@ namespace NTEditor
                 p.StartInfo.Arguments = "\"" + tmp_file + "\"";
 
                 // When the night2 process ends, remove the temporary file and release the process.
-                p.Exited += (s, snd) => { File.Delete(tmp_file); p.Dispose(); };
+                p.Exited += (_, _) => { File.Delete(tmp_file); p.Dispose(); };
                 // Start returns at once and the editor does not wait. Exited runs on a thread-pool
                 // thread, and the only work done there is the file delete and the dispose.
                 p.Start();
